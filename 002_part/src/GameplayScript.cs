@@ -32,6 +32,7 @@ public class GameplayScript : MonoBehaviour {
 	public GameObject blood;
 	public bool bloodCheck;
 	public int dinoCount=0;
+	public int headShotCount;
 
 	GUIStyle style;
 	public AudioSource playerAudioSource;

@@ -4,7 +4,7 @@ public class HeadShot : MonoBehaviour {
 	public GameObject zombie;
 	private ZombieMovement zmController;
 	public GameObject image;
-	public GamePlay gp;
+	public GameplayScript gp;
 	public AudioClip headShotSound;
 	public AudioSource AS;
 
@@ -13,7 +13,7 @@ public class HeadShot : MonoBehaviour {
 		// This object must be a child of the zombie that carries ZombieMovement.
 		zombie = transform.parent.gameObject;
 		zmController = zombie.GetComponent<ZombieMovement>();
-		gp=GameObject.Find("GeneralScript").GetComponent<GamePlay>();
+		gp=GameObject.Find("GeneralScripts").GetComponent<GameplayScript>();
 		AS= GameObject.FindGameObjectWithTag("Player").GetComponent<AudioSource>();
 	}
 	

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AmmoDisplay : MonoBehaviour {
+	public int bulletsLeft;
+	public int clips;
+}

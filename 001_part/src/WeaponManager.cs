@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class WeaponManager : MonoBehaviour {
+	public GameObject SelectedWeapon;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ZombieMovement : MonoBehaviour {
+	public int health=100;
+}
