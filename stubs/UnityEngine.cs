@@ -251,8 +251,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static float frameLength = 1 / 32f;
-		public static string[] levels = { };
-		public static Action<int> build;
+		internal static string[] levels = { };
+		static Action<int> build;
 		public static List<GameObject> all = new List<GameObject>();
 		internal static List<(GameObject obj, float at)> destroys = new List<(GameObject, float)>();
 		internal static bool loading;
@@ -286,7 +286,7 @@ namespace UnityEngine
 			Load(0);
 		}
 
-		public static void Load(int index)
+		static void Load(int index)
 		{
 			loading = true;
 			foreach (var o in all.ToArray()) Kill(o);
