@@ -193,7 +193,12 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		internal bool awoken, started;
-		public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Routine { owner = this, steps = routine });
+		public void StartCoroutine(IEnumerator routine)
+		{
+			var r = new Engine.Routine { owner = this, steps = routine };
+			Engine.routines.Add(r);
+			Engine.Resume(r);
+		}
 		public static void print(object message) => Engine.Say("print " + message);
 	}
 
@@ -258,7 +263,7 @@ namespace UnityEngine
 		internal static bool loading;
 		internal static int next = -1;
 		internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public float at; public int frame; }
-		static List<Routine> routines = new List<Routine>();
+		internal static List<Routine> routines = new List<Routine>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static HashSet<string> said = new HashSet<string>(), saying = new HashSet<string>();
 		static int frame;
@@ -339,7 +344,6 @@ namespace UnityEngine
 
 		internal static void Resume(Routine r)
 		{
-			if (!routines.Contains(r)) routines.Add(r);
 			r.frame = frame;
 			if (!r.steps.MoveNext()) routines.Remove(r);
 			else r.at = Time.time + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
