@@ -71,6 +71,9 @@ public class JobTests : SceneTest
 		Assert.Equal(32, Count("sound fire on Player"));
 		Assert.Equal(8, Clones("bullet"));
 		Assert.Equal(1, Clones("flash"));
+		Do("set muzzle Fire fireRate 0.01", "set muzzle Fire bullets 2", "touch fire");
+		Assert.Equal(0, C<Fire>("muzzle").bullets);
+		Assert.Equal(10, Clones("bullet"));
 	}
 
 	[Fact]

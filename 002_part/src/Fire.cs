@@ -71,7 +71,7 @@ public class Fire : MonoBehaviour {
 			if(Time.time-fireRate >nextFireTime){
 				nextFireTime=Time.time-Time.deltaTime;
 			}
-			while(nextFireTime <Time.time){
+			while(nextFireTime <Time.time && bullets>0){
 				bulletClone=(GameObject)Instantiate(bullet, transform.position, transform.rotation);
 				bullets=bullets-1;
 				nextFireTime+= fireRate;
