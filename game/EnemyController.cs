@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class EnemyController : MonoBehaviour {
 	public GameObject[] SpwanPoints;
-	private float startTime;
-	private float pauseTime;
+	private float playTime;
+	private float spawnTimer;
 	private int difficulty=0;
 	// Use this for initialization
 	void Start () {
@@ -17,14 +17,14 @@ public class EnemyController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// startTime keeps the total elapsed seconds. pauseTime is reset every 5 s.
-		startTime+=Time.deltaTime;
-		pauseTime+=Time.deltaTime;
-		if(startTime<120)
+		// playTime keeps the total elapsed seconds. spawnTimer is reset every 5 s.
+		playTime+=Time.deltaTime;
+		spawnTimer+=Time.deltaTime;
+		if(playTime<120)
 			difficulty=1;
-		else if(startTime>=120 && startTime<240)
+		else if(playTime>=120 && playTime<240)
 			difficulty=2;
-		else if(startTime>=240)
+		else if(playTime>=240)
 			difficulty=3;
 		GenerateEnemies();
 	}
@@ -34,7 +34,7 @@ public class EnemyController : MonoBehaviour {
 	/// can repeat, so fewer distinct points may end up active. An empty array throws here.
 	/// </summary>
 	void GenerateEnemies(){
-		if(pauseTime >=5){
+		if(spawnTimer >=5){
 			for(int count=0; count<SpwanPoints.Length; count++)
 				SpwanPoints[count].SetActive(false);
 			if(difficulty==1){
@@ -49,7 +49,7 @@ public class EnemyController : MonoBehaviour {
 				for(int count=0; count<5; count++)
 					SpwanPoints[Random.Range(0,SpwanPoints.Length)].SetActive(true);
 			}
-			pauseTime=0;
+			spawnTimer=0;
 		}
 	}
 }
