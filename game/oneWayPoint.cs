@@ -13,7 +13,7 @@ public class oneWayPoint : MonoBehaviour
 	
 	public int distance = 5;
 	
-	private Transform  other ;
+	private Transform player;
 	
 	public void Awake() {
 		// Slot 0 becomes this object's own transform, which is always within 1 unit, so it is
@@ -22,43 +22,43 @@ public class oneWayPoint : MonoBehaviour
 	} 
 
 	public void Start() {
-		other = GameObject.FindWithTag("Player").transform;
+		player = GameObject.FindWithTag("Player").transform;
 		
 	}
 	
 	public void Update() {
-		var Dist = Vector3.Distance(other.position, transform.position);
+		var playerDistance = Vector3.Distance(player.position, transform.position);
 		
-		Vector3 v3 = default(Vector3);
-		Vector3 p = default(Vector3);
+		Vector3 velocity = Vector3.zero;
+		Vector3 target = Vector3.zero;
 		
 		if (currentWaypoint < Waypoint.Length) {
-			p = Waypoint[currentWaypoint].position;
-			var dist = p - transform.position;
-			v3 = rigidbody.velocity;
-			if (dist.magnitude < 1) {
+			target = Waypoint[currentWaypoint].position;
+			var toTarget = target - transform.position;
+			velocity = rigidbody.velocity;
+			if (toTarget.magnitude < 1) {
 				currentWaypoint++;
 			}
 			else
-				v3 = dist.normalized * speed;
+				velocity = toTarget.normalized * speed;
 		} else if (loop) {
 			currentWaypoint = 0;	
 		} else {		
-			v3 = Vector3.zero;
+			velocity = Vector3.zero;
 		}
 		
-		rigidbody.velocity = v3;
+		rigidbody.velocity = velocity;
 		
 		//PATROL
-		if (Dist > distance) {
-			rigidbody.velocity = v3;
-			transform.LookAt(p);	
+		if (playerDistance > distance) {
+			rigidbody.velocity = velocity;
+			transform.LookAt(target);	
 			animation.CrossFade("walk");
 		}
 		
 		// Near the player, this overrides the patrol velocity set above.
-		if (Dist <= distance) {	
-			transform.LookAt(other);
+		if (playerDistance <= distance) {	
+			transform.LookAt(player);
 			rigidbody.velocity = Vector3.zero;
 			animation.CrossFade("idle");
 			
