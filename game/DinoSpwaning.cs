@@ -50,27 +50,27 @@ public class DinoSpwaning : MonoBehaviour {
 			dino3=dinos[Random.Range(0,dinos.Length)];
 			dino4=dinos[Random.Range(0,dinos.Length)];
 			dino5=dinos[Random.Range(0,dinos.Length)];
-			// The integer Random.Range excludes its maximum, so temp runs from 0 to 49. The bands
+			// The integer Random.Range excludes its maximum, so roll runs from 0 to 49. The bands
 			// are 0-10 (11 values), 11-20, 21-30 and 31-40 (10 each), and 41-49 (9 values). The
 			// first band is therefore picked slightly more often.
-			int temp= Random.Range(0,50);
+			int roll= Random.Range(0,50);
 			
 			if(count<=5){
-				if(temp<=10){
+				if(roll<=10){
 					// Clones take the prefab's own rotation, so a spawn point's rotation has no
 					// effect. Only its position is used.
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
 					
 				}
-				else if(temp>10&&temp<=20){
+				else if(roll>10&&roll<=20){
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					
 				}
-				else if(temp>20&&temp<=30){
+				else if(roll>20&&roll<=30){
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 
 				}
-				else if(temp>30&&temp<=40){
+				else if(roll>30&&roll<=40){
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 
 				}
@@ -82,22 +82,22 @@ public class DinoSpwaning : MonoBehaviour {
 			else if(count>5 && count<=10){
 				// From here on each band spawns at consecutive points, wrapping from point 5 back
 				// to point 1.
-				if(temp<=10){
+				if(roll<=10){
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					
 				}
-				else if(temp>10&&temp<=20){
+				else if(roll>10&&roll<=20){
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					
 				}
-				else if(temp>20&&temp<=30){
+				else if(roll>20&&roll<=30){
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					
 				}
-				else if(temp>30&&temp<=40){
+				else if(roll>30&&roll<=40){
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					GameObject dino5Clone = (GameObject)Instantiate(dino5, spwan_5.transform.position, dino5.transform.rotation);
 					
@@ -109,25 +109,25 @@ public class DinoSpwaning : MonoBehaviour {
 				}
 			}
 			else if(count>10 && count <=15){
-				if(temp<=10){
+				if(roll<=10){
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					
 				}
-				else if(temp>10&&temp<=20){
+				else if(roll>10&&roll<=20){
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 
 				}
-				else if(temp>20&&temp<=30){
+				else if(roll>20&&roll<=30){
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					GameObject dino5Clone = (GameObject)Instantiate(dino5, spwan_5.transform.position, dino5.transform.rotation);
 					
 				}
-				else if(temp>30&&temp<=40){
+				else if(roll>30&&roll<=40){
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					GameObject dino5Clone = (GameObject)Instantiate(dino5, spwan_5.transform.position, dino5.transform.rotation);
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
@@ -141,28 +141,28 @@ public class DinoSpwaning : MonoBehaviour {
 				}
 			}
 			else if(count>15 && count<= 25){
-				if(temp<=10){
+				if(roll<=10){
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 
 				}
-				else if(temp>10&&temp<=20){
+				else if(roll>10&&roll<=20){
 					GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					GameObject dino5Clone = (GameObject)Instantiate(dino5, spwan_5.transform.position, dino5.transform.rotation);
 					
 				}
-				else if(temp>20&&temp<=30){
+				else if(roll>20&&roll<=30){
 					GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					GameObject dino5Clone = (GameObject)Instantiate(dino5, spwan_5.transform.position, dino5.transform.rotation);
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
 					
 				}
-				else if(temp>30&&temp<=40){
+				else if(roll>30&&roll<=40){
 					GameObject dino4Clone = (GameObject)Instantiate(dino4, spwan_4.transform.position, dino4.transform.rotation);
 					GameObject dino5Clone = (GameObject)Instantiate(dino5, spwan_5.transform.position, dino5.transform.rotation);
 					GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
@@ -179,7 +179,7 @@ public class DinoSpwaning : MonoBehaviour {
 			}
 			else if(count>25){
 				
-				// Past round 25 temp is ignored and every point spawns every round.
+				// Past round 25 roll is ignored and every point spawns every round.
 				GameObject dino1Clone = (GameObject)Instantiate(dino1, spwan_1.transform.position, dino1.transform.rotation);
 				GameObject dino2Clone = (GameObject)Instantiate(dino2, spwan_2.transform.position, dino2.transform.rotation);
 				GameObject dino3Clone = (GameObject)Instantiate(dino3, spwan_3.transform.position, dino3.transform.rotation);
