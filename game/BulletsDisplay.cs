@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class BulletsDisplay : MonoBehaviour
 {
 	public AmmoDisplay ammoDisplay;
@@ -8,9 +7,6 @@ public class BulletsDisplay : MonoBehaviour
 
 	private WeaponManager weaponManager;
 	private WeaponScript weaponscript;
-
-    public BulletsDisplay() {
-    }
 
 	public void Start() {
 		weaponManager = GameObject.FindWithTag("WeaponManager").GetComponent<WeaponManager>();

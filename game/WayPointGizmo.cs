@@ -1,12 +1,8 @@
 using UnityEngine;
 
-[System.Serializable]
 public class WayPointGizmo : MonoBehaviour
 {
 	public Transform[] waypoints;
-
-    public WayPointGizmo() {
-    }
 
 	public void OnDrawGizmos() {
 		Gizmos.color = Color.white;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class oneWayPoint : MonoBehaviour
 {
 	public Transform[] Waypoint;
