@@ -22,7 +22,7 @@ public class BulletsDisplay : MonoBehaviour
 		if (!weaponscript) 
 			return;
 		if (weaponscript.GunType == WeaponScript.gunType.GRENADE_LAUNCHER)
-			bulletsDisplay.text = string.Empty + ammoDisplay.clips;
+			bulletsDisplay.text = "" + ammoDisplay.clips;
 		else
 			bulletsDisplay.text = ammoDisplay.bulletsLeft + " | " + ammoDisplay.clips;
 	}

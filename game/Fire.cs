@@ -104,7 +104,7 @@ public class Fire : MonoBehaviour {
 	}
 	void On_ButtonPress(string buttonName){
 		if (!animCheck) {
-			if ((buttonName == "fire")) {
+			if (buttonName == "fire") {
 				Firing ();
 			}
 		}
@@ -114,7 +114,7 @@ public class Fire : MonoBehaviour {
 	void On_ButtonDown(string buttonName){
 		if (!animCheck) {
 			if (!aimCheck) {
-				if ((buttonName == "zoom")) {
+				if (buttonName == "zoom") {
 					weaponAnim.Play ("Aim");
 					zoom = 40;
 					StartCoroutine (wait ());
@@ -122,7 +122,7 @@ public class Fire : MonoBehaviour {
 				}
 				
 				
-			} else if ((buttonName == "zoom")) {
+			} else if (buttonName == "zoom") {
 				weaponAnim.Play ("Aim 1");
 				zoom = 60;
 				StartCoroutine (wait ());

@@ -54,18 +54,18 @@ public class GameplayScript : MonoBehaviour {
 	/// itself because OnGUI no longer does.
 	/// </summary>
 	void On_ButtonDown(string buttonName){
-		if((buttonName == "pause")){
+		if(buttonName == "pause"){
 
 			pauseCheck=true;
 		}
-		if((buttonName == "resume")){
+		if(buttonName == "resume"){
 			Time.timeScale=1;
 			pauseCheck=false;
 		}
-		if((buttonName == "menu")){
+		if(buttonName == "menu"){
 			Application.LoadLevel("Menu");
 		}
-		if((buttonName == "restart")){
+		if(buttonName == "restart"){
 			Application.LoadLevel(Application.loadedLevel);
 		}
 	}
