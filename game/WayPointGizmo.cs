@@ -7,12 +7,12 @@ public class WayPointGizmo : MonoBehaviour
 	public void OnDrawGizmos() {
 		Gizmos.color = Color.white;
 		for (var i = 0; i < waypoints.Length; i++) {
-			var p = waypoints[i].position;
+			var point = waypoints[i].position;
 			
 			// Each line joins a point to its predecessor, so three points draw two lines.
 			if (i > 0) {
 				var previous = waypoints[i - 1].position;
-				Gizmos.DrawLine(previous, p);
+				Gizmos.DrawLine(previous, point);
 			}
 		}
 	}
